@@ -1,0 +1,135 @@
+using System;
+using System.Diagnostics;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace IncreaseOrder.Tests
+{
+    /// <summary>
+    /// Drives the real game form through its own controls, as a player would.
+    /// </summary>
+    public class IncreaseOrderTests : IDisposable
+    {
+        private readonly IncreaseOrder Game = new IncreaseOrder();
+        private readonly Timer Answerer = new Timer { Interval = 100 };
+        private DialogResult Answer = DialogResult.Yes;
+        private int Answered;
+
+        public IncreaseOrderTests()
+        {
+            // Answers the question asked in a MessageBox at the end of a round
+            Answerer.Tick += (sender, e) =>
+            {
+                foreach (Form Question in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+                {
+                    Question.DialogResult = Answer;
+                    Answered++;
+                }
+            };
+            Answerer.Start();
+            Game.Show();
+        }
+
+        public void Dispose()
+        {
+            Answerer.Dispose();
+            Game.Dispose();
+        }
+
+        #region // Helpers
+
+        private Control Find(string name) => Game.Controls.Find(name, false).SingleOrDefault();
+
+        private void Click(string name) => ((Button)Find(name)).PerformClick();
+
+        /// <summary>
+        /// The round's tokens, the unnamed buttons, from the lowest number to the highest
+        /// </summary>
+        private Button[] Tokens() => Game.Controls.OfType<Button>().Where(b => b.Name == "").OrderBy(b => int.Parse(b.Text)).ToArray();
+
+        /// <summary>
+        /// Lets the form's timers tick for the given time
+        /// </summary>
+        private void Wait(int milliseconds)
+        {
+            var Clock = Stopwatch.StartNew();
+            while (Clock.ElapsedMilliseconds < milliseconds) Application.DoEvents();
+        }
+
+        /// <summary>
+        /// Clicks the tokens in the given order, one timer tick after the round began,
+        /// and gives back the score the code's rule expects for the given run.
+        /// </summary>
+        private int Play(Button[] order, int run)
+        {
+            Wait(1100);
+            int Time = int.Parse(Find("TimerL").Text.Replace("Timer: ", "")) + 1;
+            foreach (Button Token in order) Token.PerformClick();
+            return run + 7 * 2 / Time;
+        }
+
+        #endregion
+
+        [Fact]
+        public void StartShowsMenuInEnglish()
+        {
+            Assert.Equal("Start", Find("StartB").Text);
+            Assert.Equal("About", Find("AboutB").Text);
+            Assert.Equal("Quit", Find("QuitB").Text);
+        }
+
+        [Fact]
+        public void RoundInAscendingOrderScoresRunOfSeven()
+        {
+            Click("StartB");
+            var Round = Tokens();
+            Assert.Equal(7, Round.Select(t => t.Text).Distinct().Count());
+            Assert.NotNull(Find("TimerL"));
+
+            int Expected = Play(Round, 7);
+            Assert.Equal(1, Answered);
+            Assert.Equal("Score: " + Expected, Find("ScoreL").Text);
+        }
+
+        [Fact]
+        public void InterruptedRunScoresLongestRunNotLast()
+        {
+            Click("StartB");
+            var Round = Tokens();
+            // runs of 4 then 3
+            int Expected = Play(new[] { Round[2], Round[3], Round[4], Round[5], Round[0], Round[1], Round[6] }, 4);
+            Assert.Equal("Score: " + Expected, Find("ScoreL").Text);
+        }
+
+        [Fact]
+        public void YesKeepsScoreAndDealsNewRoundNoSetsZero()
+        {
+            Click("StartB");
+            int Expected = Play(Tokens(), 7);
+            Assert.Equal("Score: " + Expected, Find("ScoreL").Text);
+            Assert.All(Tokens(), t => Assert.Equal(System.Drawing.Color.Pink, t.BackColor));
+
+            Answer = DialogResult.No;
+            Play(Tokens(), 7);
+            Assert.Equal(2, Answered);
+            Assert.Equal("Score: 0", Find("ScoreL").Text);
+        }
+
+        [Fact]
+        public void AboutShowsGameText()
+        {
+            Click("AboutB");
+            Assert.StartsWith("Increasing Order game", Find("AboutL").Text);
+        }
+
+        [Fact]
+        public void QuitClosesForm()
+        {
+            Click("QuitB");
+            Assert.True(Game.IsDisposed);
+        }
+    }
+}
