@@ -270,6 +270,11 @@ namespace IncreaseOrder
 
             Controls.Add(BackB);
             Controls.Add(DifficultyLB);
+
+            // Binding the list selects its first language: show the current one instead
+            int CurrentLanguage = IndexLanguage;
+            Controls.Add(LanguageLB);
+            LanguageLB.SelectedIndex = CurrentLanguage;
         }
 
         /// <summary>
@@ -282,6 +287,7 @@ namespace IncreaseOrder
             Controls.Add(StartB);
             Controls.Add(AboutB);
             Controls.Add(QuitB);
+            Controls.Add(SettingB);
         }
 
         /// <summary>
@@ -299,6 +305,7 @@ namespace IncreaseOrder
             QuitB.Text = QuitLang[LanguageLB.SelectedIndex];
             AboutB.Text = AboutLang[LanguageLB.SelectedIndex];
             StartB.Text = StartLang[LanguageLB.SelectedIndex];
+            SettingB.Text = SettingLang[LanguageLB.SelectedIndex];
         }
 
         // Below is the content creator of Visual Studio (Windows Forms App)
@@ -472,6 +479,7 @@ namespace IncreaseOrder
             this.Controls.Add(this.QuitB);
             this.Controls.Add(this.StartB);
             this.Controls.Add(this.AboutB);
+            this.Controls.Add(this.SettingB);
             this.Name = "IncreaseOrder";
             this.Text = "Increasing order";
             this.ResumeLayout(false);

@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
@@ -79,6 +80,7 @@ namespace IncreaseOrder.Tests
             Assert.Equal("Start", Find("StartB").Text);
             Assert.Equal("About", Find("AboutB").Text);
             Assert.Equal("Quit", Find("QuitB").Text);
+            Assert.Equal("Setting", Find("SettingB").Text);
         }
 
         [Fact]
@@ -123,6 +125,50 @@ namespace IncreaseOrder.Tests
         {
             Click("AboutB");
             Assert.StartsWith("Increasing Order game", Find("AboutL").Text);
+        }
+
+        [Fact]
+        public void LanguageRelabelsMenuAndAbout()
+        {
+            // Opening the settings alone keeps the language
+            Click("SettingB");
+            Click("BackB");
+            Assert.Equal("Start", Find("StartB").Text);
+
+            Click("SettingB");
+            var Languages = (ListBox)Find("LanguageLB");
+            Languages.SelectedItem = "Français";
+            Click("BackB");
+            Assert.Equal(new[] { "Jouer", "A propos", "Quitter", "Paramettres" }, new[] { "StartB", "AboutB", "QuitB", "SettingB" }.Select(b => Find(b).Text));
+            Click("AboutB");
+            Assert.Equal("Retour", Find("BackB").Text);
+            Assert.StartsWith("Le jeu", Find("AboutL").Text);
+
+            Click("BackB");
+            Click("SettingB");
+            Languages.SelectedItem = "English";
+            Click("BackB");
+            Assert.Equal(new[] { "Start", "About", "Quit", "Setting" }, new[] { "StartB", "AboutB", "QuitB", "SettingB" }.Select(b => Find(b).Text));
+        }
+
+        /// <summary>
+        /// Draws the highest number it may, so that a round shows the top of its range
+        /// </summary>
+        private class HighestRandom : Random
+        {
+            public override int Next(int maxValue) => maxValue - 1;
+        }
+
+        [Fact]
+        public void DifficultySetsRangeOfRound()
+        {
+            typeof(IncreaseOrder).GetField("Randomizer", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(Game, new HighestRandom());
+            Click("SettingB");
+            ((ListBox)Find("DifficultyLB")).SelectedItem = "Professional";
+            Click("BackB");
+            Click("StartB");
+            // MaxNumber = 20 * (1 + 1): the round draws from 0 to 39
+            Assert.All(Tokens(), t => Assert.InRange(int.Parse(t.Text), 20, 39));
         }
 
         [Fact]
