@@ -134,6 +134,8 @@ namespace IncreaseOrder
                 Tokens[i].Text = "" + Pos;
 
                 // Multiple buttons will fire on the same event handler    (Friendly reminded)
+                // once a round: a token left unclicked by Back still holds it
+                Tokens[i].Click -= Token_Click;
                 Tokens[i].Click += Token_Click;
 
                 TokenPos += TokenSize + 10;
@@ -282,6 +284,7 @@ namespace IncreaseOrder
         /// </summary>
         private void BackB_Click(object sender, EventArgs e)
         {
+            GameTimer?.Stop();
             Controls.Clear();
 
             Controls.Add(StartB);

@@ -121,6 +121,26 @@ namespace IncreaseOrder.Tests
         }
 
         [Fact]
+        public void BackThenStartDealsRoundOfSevenClicks()
+        {
+            Click("StartB");
+            Wait(1100);
+            Tokens()[0].PerformClick();
+            Tokens()[1].PerformClick();
+            var FirstTimer = (Timer)typeof(IncreaseOrder).GetField("GameTimer", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Game);
+            Click("BackB");
+            Assert.False(FirstTimer.Enabled);
+
+            Click("StartB");
+            var Round = Tokens();
+            int Expected = Play(Round.Take(6).ToArray(), 7);
+            Assert.Equal(0, Answered);
+            Round[6].PerformClick();
+            Assert.Equal(1, Answered);
+            Assert.Equal("Score: " + Expected, Find("ScoreL").Text);
+        }
+
+        [Fact]
         public void AboutShowsGameText()
         {
             Click("AboutB");
