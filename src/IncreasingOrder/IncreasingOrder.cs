@@ -134,7 +134,7 @@ namespace IncreaseOrder
                 Tokens[i].Text = "" + Pos;
 
                 // Multiple buttons will fire on the same event handler    (Friendly reminded)
-                // once a round: a token left unclicked by Back still holds it
+                // A token left unclicked by Back still holds it: take it off first, so it fires once
                 Tokens[i].Click -= Token_Click;
                 Tokens[i].Click += Token_Click;
 
