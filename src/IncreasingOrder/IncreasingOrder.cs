@@ -155,6 +155,7 @@ namespace IncreaseOrder
             GameTimer = new Timer();
             GameTimer.Interval = 1000;
             GameTimer.Tick += ShowTimer;
+            Time = 0;
             // Start the tick functions and activate one round of tokens
             InitializeGame();
         }
@@ -194,7 +195,7 @@ namespace IncreaseOrder
             MaxSeq = Math.Max(MaxSeq, TrackingSeq);
 
             #region //  Dinamically calculate the scores
-            Score += MaxSeq + (TokensCount * 2 / Time);
+            Score += MaxSeq + (TokensCount * 2 / Math.Max(Time, 1)); // a round done before the first tick counts one second
             #endregion
             ScoreL.Text = "Score: " + Score;
 

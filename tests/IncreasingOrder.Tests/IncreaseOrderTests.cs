@@ -94,6 +94,10 @@ namespace IncreaseOrder.Tests
             int Expected = Play(Round, 7);
             Assert.Equal(1, Answered);
             Assert.Equal("Score: " + Expected, Find("ScoreL").Text);
+
+            // A round done before the timer's first tick counts as one second
+            foreach (Button Token in Tokens()) Token.PerformClick();
+            Assert.Equal("Score: " + (Expected + 7 + 7 * 2), Find("ScoreL").Text);
         }
 
         [Fact]
@@ -134,6 +138,7 @@ namespace IncreaseOrder.Tests
             Click("StartB");
             var Round = Tokens();
             int Expected = Play(Round.Take(6).ToArray(), 7);
+            Assert.Equal("Timer: 0", Find("TimerL").Text); // the new round counts from zero
             Assert.Equal(0, Answered);
             Round[6].PerformClick();
             Assert.Equal(1, Answered);
