@@ -11,7 +11,7 @@ namespace IncreaseOrder
     public class IncreaseOrder : Form
     {
         // Attributes
-        private List<int> PlayerOder;
+        private List<int> PlayerOrder;
         private Button[] Tokens;
         private int TokensCount;
         private Random Randomizer;
@@ -28,7 +28,7 @@ namespace IncreaseOrder
 
         private WindowsMediaPlayer GameMelo = new WindowsMediaPlayer();
         private WindowsMediaPlayer GameMeloNotice = new WindowsMediaPlayer();
-        private WindowsMediaPlayer GameMeloTouoch = new WindowsMediaPlayer();
+        private WindowsMediaPlayer GameMeloTouch = new WindowsMediaPlayer();
         #endregion
 
         #region // Declaration
@@ -70,7 +70,7 @@ namespace IncreaseOrder
             #endregion
             Randomizer = new Random();
             #region // Lecteur Media Sound
-            GameMeloTouoch.URL = @"GameMeloNotice2.mp3";
+            GameMeloTouch.URL = @"GameMeloNotice2.mp3";
             #endregion
 
             InitializeComponent();
@@ -114,7 +114,7 @@ namespace IncreaseOrder
         /// </summary>
         private void InitializeGame()
         {
-            PlayerOder = new List<int>();
+            PlayerOrder = new List<int>();
             #region // Liste des nombre de l'ordre croissant
             PossibleSet = Enumerable.Range(0, MaxNumber).ToList();
             #endregion
@@ -178,10 +178,10 @@ namespace IncreaseOrder
 
             int MaxSeq = 0; // Keeps track of the increasing order
             int TrackingSeq = 1; // The sequence of increasing order being found
-            for (int i = 1; i < PlayerOder.Count; i++)
+            for (int i = 1; i < PlayerOrder.Count; i++)
             {
                 // Continues the sequence
-                if (PlayerOder[i - 1] < PlayerOder[i]) TrackingSeq++;
+                if (PlayerOrder[i - 1] < PlayerOrder[i]) TrackingSeq++;
 
                 // The order is interrupted
                 else
@@ -219,10 +219,10 @@ namespace IncreaseOrder
         /// </summary>
         private void Token_Click(object sender, EventArgs e)
         {
-            GameMeloTouoch.controls.play();
+            GameMeloTouch.controls.play();
             Button CurrentToken = (Button)sender;
             #region // ADD List
-            PlayerOder.Add(CurrentToken.TabIndex);
+            PlayerOrder.Add(CurrentToken.TabIndex);
             #endregion
             CurrentToken.BackColor = Color.LightGray;
 
@@ -267,7 +267,7 @@ namespace IncreaseOrder
         /// <summary>
         /// Show the controls of Game Settings
         /// </summary>
-        private void Settingb_Click(object sender, EventArgs e)
+        private void SettingB_Click(object sender, EventArgs e)
         {
             Controls.Clear();
 
@@ -463,7 +463,7 @@ namespace IncreaseOrder
             this.SettingB.Size = new System.Drawing.Size(272, 42);
             this.SettingB.TabIndex = 13;
             this.SettingB.UseVisualStyleBackColor = true;
-            this.SettingB.Click += new System.EventHandler(this.Settingb_Click);
+            this.SettingB.Click += new System.EventHandler(this.SettingB_Click);
             // 
             // TimerL
             // 
