@@ -103,7 +103,7 @@ namespace IncreaseOrder
             BackB.Text = BackLang[IndexLanguage];
             QuitB.Text = QuitLang[IndexLanguage];
             AboutB.Text = AboutLang[IndexLanguage];
-            StartB.Text = StartLang[IndexLanguage]; ;
+            StartB.Text = StartLang[IndexLanguage];
             SettingB.Text = SettingLang[IndexLanguage];
 			#endregion
         }
@@ -333,7 +333,7 @@ namespace IncreaseOrder
             {
                 Button Token = new Button();
                 Token.Size = new Size(TokenSize, TokenSize);
-                Token.Font = new Font("Microsoft Sans Serif", 12, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
+                Token.Font = new Font("Microsoft Sans Serif", 12, FontStyle.Regular, GraphicsUnit.Point, 0);
                 Tokens[i] = Token;
             }
         }
